@@ -294,8 +294,6 @@ public class LevelCtrl : MonoBehaviour {
 		SaveLastUnlockedLevel(currentLevelNum+1);
 		// Show win wnd with 1 sec delay
 		StartCoroutine(LevelWinDelay(1));
-		// The button is shown again at once, so it stays visible during the win delay.
-		ShowResetButton(true);
 
 		if(GoogleAnalytics.Instance) {
 			GoogleAnalytics.Instance.LogEvent("Level controller", "Level Finished", currentLevelNum.ToString(), 0);
@@ -350,6 +348,7 @@ public class LevelCtrl : MonoBehaviour {
 		else {
 			UIRootCtrl.Instance.ShowLevelWinWnd();
 		}
+		ShowResetButton(true);
 	}
 
 

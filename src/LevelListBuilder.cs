@@ -17,9 +17,7 @@ public class LevelListBuilder : MonoBehaviour  {
 	}
 
 	void Refresh() {
-		// Items are cleared only when more than one is held; with a single level its old item
-		// stays listed and a new one is added on top.
-		if(ListItemForCleear.Count > 1) {
+		if(ListItemForCleear.Count > 0) {
 			foreach(GameObject oneItem in ListItemForCleear) {
 				oneItem.SetActive(false);
 			}
