@@ -45,8 +45,9 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// click NAME METHOD [OBJECT]: the active object NAME gets METHOD, with the active object OBJECT as
-	/// its argument when one is named (as the editor's setup buttons pass it).
+	/// click NAME METHOD [OBJECT]: the active object NAME and the objects above it get METHOD, as an NGUI
+	/// button's click reaches its window, with the active object OBJECT as its argument when one is
+	/// named (as the editor's setup buttons pass it).
 	/// </summary>
 	static void Click(string[] words) {
 		GameObject target = GameObject.Find(words[1]);
@@ -55,7 +56,7 @@ public static class Program {
 			Console.WriteLine("no active object named " + (target ? words[3] : words[1]));
 			return;
 		}
-		target.SendMessage(words[2], argument);
+		target.SendMessageUpwards(words[2], argument);
 	}
 
 	static void ClickItem(string number) {

@@ -128,9 +128,29 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Calls the method on every script of this object, as an NGUI button's click does.
+		/// Calls the method on every script of this object.
 		/// </summary>
 		public void SendMessage(string methodName, object value = null) {
+			if(!Receive(methodName, value)) {
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			}
+		}
+
+		/// <summary>
+		/// Calls the method on every script of this object and of the objects above it, as an NGUI
+		/// button's click reaches its window.
+		/// </summary>
+		public void SendMessageUpwards(string methodName, object value = null) {
+			bool received = false;
+			for(Transform current = transform; current != null; current = current.parent) {
+				received |= current.gameObject.Receive(methodName, value);
+			}
+			if(!received) {
+				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+			}
+		}
+
+		bool Receive(string methodName, object value) {
 			bool received = false;
 			foreach(Component component in components.ToArray()) {
 				Behaviour behaviour = component as Behaviour;
@@ -138,9 +158,7 @@ namespace UnityEngine {
 					received = true;
 				}
 			}
-			if(!received) {
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
+			return received;
 		}
 
 		/// <summary>
