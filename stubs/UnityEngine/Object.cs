@@ -320,25 +320,14 @@ namespace UnityEngine {
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		/// <summary>
-		/// Keeps the world position; moving under an inactive parent disables, as in Unity.
-		/// </summary>
 		public Transform parent {
 			get { return parentTransform; }
 			set {
-				Vector3 world = position;
-				bool was = gameObject.activeInHierarchy;
 				if(parentTransform != null) {
 					parentTransform.children.Remove(this);
 				}
 				parentTransform = value;
-				if(value != null) {
-					value.children.Add(this);
-				}
-				position = world;
-				if(was != gameObject.activeInHierarchy) {
-					gameObject.Propagate(!was);
-				}
+				value.children.Add(this);
 			}
 		}
 
