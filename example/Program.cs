@@ -72,27 +72,22 @@ public static class Program {
 	}
 
 	static List<GameObject> ShownItems() {
-		List<GameObject> items = new List<GameObject>();
-		if(!UIRootCtrl.Instance.LevelSelectWnd.activeInHierarchy) {
-			return items;
-		}
-		Transform grid = UIRootCtrl.Instance.LevelSelectWnd.transform.GetChild(0);
-		for(int i = 0; i < grid.childCount; i++) {
-			if(grid.GetChild(i).gameObject.activeSelf) {
-				items.Add(grid.GetChild(i).gameObject);
+		GameObject levelSelect = UIRootCtrl.Instance.LevelSelectWnd;
+		return levelSelect.activeInHierarchy ? ActiveChildren(levelSelect.transform.GetChild(0)) : new List<GameObject>();
+	}
+
+	static List<GameObject> ActiveChildren(Transform parent) {
+		List<GameObject> children = new List<GameObject>();
+		for(int i = 0; i < parent.childCount; i++) {
+			if(parent.GetChild(i).gameObject.activeSelf) {
+				children.Add(parent.GetChild(i).gameObject);
 			}
 		}
-		return items;
+		return children;
 	}
 
 	static void Show() {
-		List<string> names = new List<string>();
-		Transform uiRoot = UIRootCtrl.Instance.transform;
-		for(int i = 0; i < uiRoot.childCount; i++) {
-			if(uiRoot.GetChild(i).gameObject.activeSelf) {
-				names.Add(uiRoot.GetChild(i).gameObject.name);
-			}
-		}
+		List<string> names = ActiveChildren(UIRootCtrl.Instance.transform).ConvertAll(window => window.name);
 		Console.WriteLine("windows: " + string.Join(" ", names));
 		LevelCtrl levelCtrl = LevelCtrl.Instance;
 		Console.WriteLine("level label: " + levelCtrl.CurrentLevelTextGUI.text);
