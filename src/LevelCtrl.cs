@@ -109,9 +109,10 @@ public class LevelCtrl : MonoBehaviour {
 	/// or less returns early.
 	/// </summary>
 	void SaveLastUnlockedLevel(int levelNum) {
-		// DataSave.Instance is read before the null check below, so this path needs DataSave to
-		// exist.
-		int lastSavedLevel = DataSave.Instance.GetLastLevel();
+		int lastSavedLevel = 0;
+		if(DataSave.Instance) {
+			lastSavedLevel = DataSave.Instance.GetLastLevel();
+		}
 		Debug.Log("SaveLastUnlockedLevel " + levelNum + " Last level in saves was=" + lastSavedLevel);
 		if (lastSavedLevel > levelNum-1) {
 			Debug.Log("lastSavedLevel=" + lastSavedLevel + " > levelNum =" 
@@ -146,8 +147,7 @@ public class LevelCtrl : MonoBehaviour {
 		}
 
 
-			// The previous player and finish zone are only deactivated, not destroyed, so each
-			// load leaves one more inactive pair in the scene.
+			// The previous player and finish zone are destroyed.
 			KillOldFinishZone();
 		KillOldPlayer();
 
@@ -234,9 +234,8 @@ public class LevelCtrl : MonoBehaviour {
 
 	IEnumerator LoadSceneAsinc(string levelToLoad) {
 		Debug.Log("LoadSceneAsinc levelToLoad=" + levelToLoad);
-		// The async operation is not awaited, so this coroutine ends before the scene has finished
-		// loading.
-		Application.LoadLevelAdditiveAsync(levelToLoad);
+		// Waits until the scene has finished loading.
+		yield return Application.LoadLevelAdditiveAsync(levelToLoad);
 		yield return null;
 		}
 
@@ -274,7 +273,7 @@ public class LevelCtrl : MonoBehaviour {
 
 	void KillOldPlayer() {
 		if(currentPlayer) {
-			currentPlayer.SetActive(false);
+			Destroy(currentPlayer);
 		}
 	}
 
@@ -396,7 +395,7 @@ public class LevelCtrl : MonoBehaviour {
 
 	void KillOldFinishZone() {
 		if(currentFinishZone) {
-			currentFinishZone.SetActive(false);
+			Destroy(currentFinishZone);
 		}
 	}
 

@@ -19,7 +19,7 @@ public class LevelListBuilder : MonoBehaviour  {
 	void Refresh() {
 		if(ListItemForCleear.Count > 0) {
 			foreach(GameObject oneItem in ListItemForCleear) {
-				oneItem.SetActive(false);
+				Destroy(oneItem);
 			}
 			ListItemForCleear.Clear();
 		}

@@ -97,6 +97,10 @@ public class JobTests {
 		Do("wait 0.1");
 		Shows("windows: LevelWinWnd", "reset button: shown");
 		Assert.False(LevelCtrl.Instance.LevelsList[1].IsBlocked);
+		DataSave.Instance = null;
+		Do("click LevelCtrl LoadNextLevel", "click LevelCtrl LevelFinished", "wait 1");
+		Shows("reset button: shown");
+		Assert.False(LevelCtrl.Instance.LevelsList[2].IsBlocked);
 	}
 
 	[Fact]

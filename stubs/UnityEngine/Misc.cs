@@ -98,11 +98,16 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Loads a blank placeholder scene: a RootScene root that keeps the scene's name on a child.
+		/// The load is done at once, so yielding the operation waits one frame.
 		/// </summary>
-		public static void LoadLevelAdditiveAsync(string levelName) {
+		public static AsyncOperation LoadLevelAdditiveAsync(string levelName) {
 			System.Console.WriteLine("LoadLevelAdditiveAsync " + levelName);
 			GameObject root = new GameObject("RootScene");
 			new GameObject(levelName).transform.parent = root.transform;
+			return new AsyncOperation();
 		}
+	}
+
+	public sealed class AsyncOperation {
 	}
 }
