@@ -99,7 +99,7 @@ public static class Program {
 		Console.WriteLine("loading window: " + (levelCtrl.LoadingWnd.activeSelf ? "shown" : "hidden"));
 		Motorcycle_Controller bike = Motorcycle_Controller.Instance;
 		names.Clear();
-		if(bike && bike.gameObject.activeInHierarchy) {
+		if(bike) {
 			AddIf(names, bike.TorqLeftHeld, "TorqLeft");
 			AddIf(names, bike.TorqRightHeld, "TorqRight");
 			AddIf(names, bike.AccelerateHeld, "Accelerate");
