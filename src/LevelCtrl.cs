@@ -303,9 +303,8 @@ public class LevelCtrl : MonoBehaviour {
 	/// Only changes the in-memory list; progress is stored by SaveLastUnlockedLevel.
 	/// </summary>
 	void UnlockNextLevel() {
-		int curLevelNum = currentLevelNum;
-		if(curLevelNum+1 < LevelsList.Count) {
-			LevelsList[curLevelNum+1].IsBlocked = false;
+		if(currentLevelNum+1 < LevelsList.Count) {
+			LevelsList[currentLevelNum+1].IsBlocked = false;
 		}
 	}
 
