@@ -49,12 +49,10 @@ public class LevelListBuilder : MonoBehaviour  {
 			
 			newItem.transform.parent = uiGrid.transform;
 			newItem.transform.localScale = new Vector3(1,1,1);
-			newItem.transform.localPosition = new Vector3(0,0,0);
+			newItem.transform.localPosition = Vector3.zero;
 
 			bool isBlocked = LevelCtrl.Instance.LevelsList[i-1].IsBlocked;
-			string levelCtrlNum = (i).ToString();
-			int currentLevelNumInt = i-1;
-			SetupOneItem(newItem, levelCtrlNum, isBlocked, currentLevelNumInt);
+			SetupOneItem(newItem, i.ToString(), isBlocked, i-1);
 			
 			ListItemForCleear.Add(newItem);
 		}
