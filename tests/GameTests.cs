@@ -7,14 +7,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One short test a job, then the rules the jobs rest on; each drives the example's scene with its
-/// typed commands and reads the lines it prints.
+/// Each test drives the example's scene with its typed commands and reads the lines it prints.
 /// </summary>
-public class JobTests {
+public class GameTests {
 
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests() {
+	public GameTests() {
 		Console.SetOut(output);
 	}
 
@@ -44,14 +43,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job1_StartShowsMainMenuOnlyAndOpensLevelsUpToTheSavedOne() {
+	public void StartShowsMainMenuOnlyAndOpensLevelsUpToTheSavedOne() {
 		Start(savedLevel: 1);
 		Shows("windows: MainMenuWnd", "loading window: hidden");
 		Assert.Equal(new[] { false, false, true }, LevelCtrl.Instance.LevelsList.ConvertAll(level => level.IsBlocked));
 	}
 
 	[Fact]
-	public void Job2_EachShowButPreCloseLeavesOneWindow() {
+	public void EachShowButPreCloseLeavesOneWindow() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "click UIRoot ShowPreCloseWnd");
 		Shows("windows: LevelSelectWnd PreCloseWnd");
@@ -60,7 +59,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job3_LevelListNumbersItemsMarksLockedAndReplacesThemOnReopening() {
+	public void LevelListNumbersItemsMarksLockedAndReplacesThemOnReopening() {
 		Start(savedLevel: 1);
 		Do("click UIRoot ShowLevelSelectWnd", "click LevelSelectWnd BackPressed", "click UIRoot ShowLevelSelectWnd");
 		Shows("level items: 1 2 3(locked)");
@@ -70,7 +69,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job4And5_PickingAnItemLoadsTheLocalLevelAndShowsGameplay() {
+	public void PickingAnItemLoadsTheLocalLevelAndShowsGameplay() {
 		Start(savedLevel: 1);
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click UIRoot ShowLevelSelectWnd", "item 2");
 		Printed("AdMob LoadBanner SmartBanner AdLayoutTop", 2);
@@ -80,7 +79,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job6_SeparatedLevelLoadsItsSceneBehindTheLoadingWindow() {
+	public void SeparatedLevelLoadsItsSceneBehindTheLoadingWindow() {
 		Start(separated: true, savedLevel: 1);
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "wait 0.6", "click UIRoot ShowLevelSelectWnd", "item 2", "wait 0.1");
 		Shows("loading window: shown", "loaded scene: Level2");
@@ -89,7 +88,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job7_FinishBrakesSavesUnlocksAndShowsLevelWinAfterASecond() {
+	public void FinishBrakesSavesUnlocksAndShowsLevelWinAfterASecond() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl LevelFinished", "wait 0.9");
 		Shows("windows: GamePlayWnd", "reset button: hidden", "bike holds: Brake");
@@ -104,7 +103,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job8_FailShowsTheFailWindowAfterTwoSeconds() {
+	public void FailShowsTheFailWindowAfterTwoSeconds() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl LevelFail", "wait 1.9");
 		Shows("windows: GamePlayWnd", "reset button: hidden");
@@ -113,7 +112,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job9_RestartFromTheHudOrTheFailWindowReloadsTheSameLevel() {
+	public void RestartFromTheHudOrTheFailWindowReloadsTheSameLevel() {
 		Start(savedLevel: 1);
 		Do("click UIRoot ShowLevelSelectWnd", "item 2", "click ResetButton ResetPressed", "click LevelCtrl LevelFail", "wait 2", "click LevelFailWnd RestartClicked");
 		Printed("Restart Current Level / 1 Count restarts=2\n");
@@ -122,14 +121,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_LoadNextLevel() {
+	public void LoadNextLevelLoadsTheFollowingLevel() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl LoadNextLevel");
 		Shows("level label: 2\nplayer: at (200, 0, 0) facing (0, 90, 0)");
 	}
 
 	[Fact]
-	public void Job11_GameplayHudSwapsMusicResetsIasAndHoldsEachControlWhilePressed() {
+	public void GameplayHudSwapsMusicResetsIasAndHoldsEachControlWhilePressed() {
 		Start();
 		SoundCtrl.Instance.MenuPlay();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1");
@@ -141,7 +140,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_FailWindowPlaysMenuMusicShowsTheBannerAndRoutesItsButtons() {
+	public void FailWindowPlaysMenuMusicShowsTheBannerAndRoutesItsButtons() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl LevelFail", "wait 2");
 		Printed("AdMob ShowBanner");
@@ -154,7 +153,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_LevelSelectGoesBackAndOpensMoreGames() {
+	public void LevelSelectGoesBackAndOpensMoreGames() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "click LevelSelectWnd MoreGamesPressed", "click LevelSelectWnd BackPressed");
 		Printed("OpenURL https://example.com/more-games");
@@ -162,7 +161,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_MoreGamesOpensItsUrlAndAnEmptyOneLogsAnErrorOnly() {
+	public void MoreGamesOpensItsUrlAndAnEmptyOneLogsAnErrorOnly() {
 		Start();
 		Do("click MoreGames Clicked");
 		MoreGames.Instance.UrlToMoreGames = string.Empty;
@@ -173,7 +172,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_EscapeTogglesThePreCloseWindowAndRateOpensTheGamesUrl() {
+	public void EscapeTogglesThePreCloseWindowAndRateOpensTheGamesUrl() {
 		Start();
 		Do("key Escape");
 		Shows("windows: MainMenuWnd PreCloseWnd");
@@ -183,14 +182,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16_EditorSetupPlacesPlayerAndFinishZoneAtTheGivenObjects() {
+	public void EditorSetupPlacesPlayerAndFinishZoneAtTheGivenObjects() {
 		Start();
 		Do("click LevelCtrl SetupStart Level2Start", "click LevelCtrl SetupEnd Level3Finish");
 		Shows("player: at (200, 0, 0) facing (0, 90, 0)\nfinish zone: at (350, 10, 0)");
 	}
 
 	[Fact]
-	public void Job17_OnCloseGameplayHidesPlayerAndFinishZone() {
+	public void OnCloseGameplayHidesPlayerAndFinishZone() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl OnCloseGameplay");
 		Shows("player: none\nfinish zone: none");
