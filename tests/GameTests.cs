@@ -189,7 +189,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void OnCloseGameplayHidesPlayerAndFinishZone() {
+	public void OnCloseGameplayRemovesPlayerAndFinishZone() {
 		Start();
 		Do("click UIRoot ShowLevelSelectWnd", "item 1", "click LevelCtrl OnCloseGameplay");
 		Shows("player: none\nfinish zone: none");
